@@ -1,0 +1,48 @@
+using UnityEngine;
+using System.Collections.Generic;
+using SimpleJSON;
+using System;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+public class InstanceManager {
+
+    MapModel mapModel;
+    public string[] GridData;
+    public List<MapModel> lstMapModel = new List<MapModel>();
+    public InstanceManager()
+    {
+
+    }
+
+    public void LoadData(int level, int line)
+    {
+        GridData = new string[] { };
+        lstMapModel.Clear();
+        TextAsset textAsset = (TextAsset)Resources.Load("Data/level" + level);
+        if (textAsset == null)
+        {
+            Debug.Log("not exits data");
+            return;
+        }
+        Debug.Log(textAsset.name);
+        mapModel = new MapModel();
+        JSONNode abc = SimpleJSON.JSON.Parse(textAsset.text);
+        mapModel.movesRequired = abc["Level"][line]["movesRequired"].AsInt;
+        mapModel.gridData = abc["Level"][line]["gridData"].Value;
+        mapModel.width = abc["Level"][line]["width"].AsInt;
+        mapModel.height = abc["Level"][line]["height"].AsInt;
+        lstMapModel.Add(mapModel);
+        GridData = getData(mapModel.gridData);
+        ObscuredPrefs.SetInt("movesRequired", mapModel.movesRequired);
+    }
+    public string[] getData(string data)
+    {
+        string[] arrayData = data.Split('-');
+        return arrayData;
+    }
+    public GameObject[,] CreateMatrixObject()
+    {
+        GameObject[,] arrayGameOject = new GameObject[lstMapModel[0].width, lstMapModel[0].height];
+        return arrayGameOject;
+    }
+}
