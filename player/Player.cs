@@ -32,7 +32,7 @@ public static class Player
         Make<Text>("txtLevel", level.transform);
         Engine.Prefab("btnLevel", level);
 
-        Engine.scenes.Add(Scene("GameHome", () =>
+        Engine.scenes.Add(("GameHome", () =>
         {
             LoadLevelUnlock unlock = Make<LoadLevelUnlock>("LoadLevelUnlock");
             unlock.backgroundSound = sound;
@@ -43,7 +43,7 @@ public static class Player
             logo.AddComponent<BoxCollider2D>();
             MakeSprite("logoTile", logo.transform);
         }));
-        Engine.scenes.Add(Scene("GameChoosePack", () =>
+        Engine.scenes.Add(("GameChoosePack", () =>
         {
             for (int pack = 1; pack <= 5; pack++)
             {
@@ -57,7 +57,7 @@ public static class Player
             }
             Make<InAppScripts>("InAppScripts");
         }));
-        Engine.scenes.Add(Scene("GameChooseLevel", () =>
+        Engine.scenes.Add(("GameChooseLevel", () =>
         {
             ControllerLevelPacks controller = Make<ControllerLevelPacks>("ControllerLevelPacks");
             controller.GridLevel = Make<GridLayoutGroup>("GridLevel");
@@ -66,12 +66,11 @@ public static class Player
             controller.spriteLock = Sprites("lock", 2);
             AddButton(new GameObject("btnBack"), "btnBack", controller.btnBack);
         }));
-        Engine.scenes.Add(Scene("GamePlay", () =>
+        Engine.scenes.Add(("GamePlay", () =>
         {
             Make<Camera>("Main Camera");
             GameManager game = Make<GameManager>("GameManager");
-            game.abcd = MakeSprite("background", null).gameObject;
-            game.abcd.name = "Background";
+            game.abcd = MakeSprite("Background", null).gameObject;
             game.LeftPoint = new GameObject("LeftPoint").transform;
             game.LeftPoint.position = new Vector3(-2.5f, 2.5f);
             game.RightPoint = new GameObject("RightPoint").transform;
@@ -104,11 +103,6 @@ public static class Player
         }));
         Application.LoadLevel(0);
         Engine.Frame();
-    }
-
-    static System.Collections.Generic.KeyValuePair<string, Action> Scene(string name, Action build)
-    {
-        return new System.Collections.Generic.KeyValuePair<string, Action>(name, build);
     }
 
     static T Make<T>(string name, Transform parent = null) where T : Component, new()

@@ -15,7 +15,7 @@ namespace UnityEngine
         class Routine { public MonoBehaviour owner; public IEnumerator body; public int frame; public double time; }
 
         public static readonly List<GameObject> objects = new List<GameObject>();
-        public static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
+        public static readonly List<(string name, Action build)> scenes = new List<(string name, Action build)>();
         internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
         static readonly List<Routine> routines = new List<Routine>();
         internal static int frame, pendingScene = -1;
@@ -60,10 +60,10 @@ namespace UnityEngine
             {
                 foreach (GameObject g in objects.ToList())
                     if (!Root(g).kept) Destroy(g);
-                sceneName = scenes[pendingScene].Key;
-                Action build = scenes[pendingScene].Value;
+                (string name, Action build) scene = scenes[pendingScene];
+                sceneName = scene.name;
                 pendingScene = -1;
-                build();
+                scene.build();
             }
             // Scripts made by a Start are woken and started in the same frame, before any Update.
             for (bool started = true; started; )
@@ -121,7 +121,7 @@ namespace UnityEngine
     {
         public static string loadedLevelName { get { return Engine.sceneName; } }
         public static void LoadLevel(int index) { Engine.pendingScene = index; }
-        public static void LoadLevel(string name) { LoadLevel(Engine.scenes.FindIndex(s => s.Key == name)); }
+        public static void LoadLevel(string name) { LoadLevel(Engine.scenes.FindIndex(s => s.name == name)); }
         public static void Quit() { Engine.quit = true; }
     }
 

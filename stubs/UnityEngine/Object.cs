@@ -12,13 +12,13 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)(Object)((GameObject)(Object)original).Clone("(Clone)");
+            return (original as GameObject).Clone("(Clone)") as T;
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T clone = Instantiate(original);
-            ((GameObject)(Object)clone).transform.position = position;
+            (clone as GameObject).transform.position = position;
             return clone;
         }
 
