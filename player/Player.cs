@@ -162,9 +162,8 @@ public static class Player
                 Click(GameObject.Find(rest)?.GetComponent<Button>(), rest);
                 break;
             case "level":
-                GameObject grid = GameObject.Find("GridLevel");
-                int n = int.TryParse(rest, out int number) ? number : 0;
-                Click(grid != null && n >= 1 && n <= grid.transform.children.Count ? grid.transform.children[n - 1].GetComponent<Button>() : null, "level " + rest);
+                Button[] levels = GameObject.Find("GridLevel")?.GetComponentsInChildren<Button>() ?? new Button[0];
+                Click(int.TryParse(rest, out int n) && n >= 1 && n <= levels.Length ? levels[n - 1] : null, "level " + rest);
                 break;
             case "tap":
                 GameObject target = words.Length == 3 && int.TryParse(words[1], out int i) && int.TryParse(words[2], out int j) ? Tile(i, j) : GameObject.Find(rest);
