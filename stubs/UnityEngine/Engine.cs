@@ -41,7 +41,10 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> Active() { return objects.Where(g => g.activeInHierarchy).ToList(); }
 
-        static List<MonoBehaviour> Scripts() { return Active().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList(); }
+        /// <summary>The components of type T on live objects active in the hierarchy, in creation order.</summary>
+        internal static List<T> Components<T>() { return Active().SelectMany(g => g.components).OfType<T>().ToList(); }
+
+        static List<MonoBehaviour> Scripts() { return Components<MonoBehaviour>(); }
 
         static void Send(Component target, string message, params object[] args)
         {
@@ -78,7 +81,7 @@ namespace UnityEngine
                 if (!r.owner.gameObject.live) routines.Remove(r);
                 else if (r.frame <= frame && r.time <= time + 1e-9) { routines.Remove(r); Step(r); }
             }
-            List<BoxCollider2D> colliders = Active().SelectMany(g => g.components).OfType<BoxCollider2D>().Where(c => c.enabled).ToList();
+            List<BoxCollider2D> colliders = Components<BoxCollider2D>().FindAll(c => c.enabled);
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {

@@ -34,7 +34,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Engine.Active().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+            return Engine.Components<T>().FirstOrDefault();
         }
     }
 
