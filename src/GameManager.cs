@@ -214,7 +214,7 @@ public class GameManager : MonoBehaviour
                     obj.tag = "yellow";
                 }
             }
-            if (path[2] == 1 && x + 1 < instanceManager.lstMapModel[0].height)
+            if (path[2] == 1 && x + 1 < instanceManager.lstMapModel[0].width)
             {
                 int[] path2 = getArray(x + 1, y);
                 if (path[2] == 1 && path2[0] == 1)
@@ -236,7 +236,7 @@ public class GameManager : MonoBehaviour
                     obj.tag = "yellow";
                 }
             }
-            if (path[1] == 1 && y + 1 < instanceManager.lstMapModel[0].width)
+            if (path[1] == 1 && y + 1 < instanceManager.lstMapModel[0].height)
             {
                 int[] path2 = getArray(x, y + 1);
                 if (path[1] == 1 && path2[3] == 1)

@@ -60,7 +60,7 @@ public class ScriptsTutorial : MonoBehaviour {
 				if(x < 4) {
 					x++;
 					gm.lstGameObject[x,0].GetComponent<BoxCollider2D>().enabled = true;
-					Vector3 pos = new Vector3(gm.lstGameObject[x,0].transform.position.x,gm.lstGameObject[x,y].transform.position.y,-6);
+					Vector3 pos = new Vector3(gm.lstGameObject[x,0].transform.position.x,gm.lstGameObject[x,0].transform.position.y,-6);
 					Hashtable param = new Hashtable();
 					param.Add("time",0.5f);
 					param.Add("position",pos);

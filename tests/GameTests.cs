@@ -169,6 +169,17 @@ public class GameTests
         Assert.Null(Find("PopupWin"));
     }
 
+    [Fact]
+    public void PowerReachesEveryTileOfABoardWiderThanItIsTall()
+    {
+        Engine.assets["Data/level1"] = new TextAsset { text = "{\"Level\":[{},{},{},{},{\"movesRequired\":3,\"width\":2,"
+            + "\"height\":3,\"gridData\":\"P0110-L0101-L0011-H1000-H0100-L1001\"}]}" };
+        PlayLevel(1, 1);
+        Run("wait 0.1");
+        Assert.Equal(new[] { 2, 3 }, new[] { Game.lstGameObject.GetLength(0), Game.lstGameObject.GetLength(1) });
+        Assert.All(Tiles, tile => Assert.Equal("yellow", tile.tag));
+    }
+
     [Theory]
     [InlineData(0, 3)]
     [InlineData(4, 2)]
