@@ -34,7 +34,7 @@ namespace UnityEngine
         /// <summary>Makes a live object (and its children) an asset that Resources.Load gives and Instantiate copies.</summary>
         public static GameObject Prefab(string path, GameObject prefab)
         {
-            foreach (GameObject g in prefab.Tree()) { objects.Remove(g); g.live = false; }
+            Destroy(prefab);
             assets[path] = prefab;
             return prefab;
         }
