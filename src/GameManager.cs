@@ -21,9 +21,9 @@ public class GameManager : MonoBehaviour
     private int star;
     public GameObject[,] lstGameObject;
     public int[,] lstIndex = new int[5, 5];
-    Queue hangdoi = new Queue();
+    Queue lightQueue = new Queue();
     public bool check;
-    int[] abc = new int[] {1, 1, 1, 1, 2, 1, 1, 1, 2, 0, 0, 2, 0, 0, 0, 1, 2, 0, 0, 2, 1, 3, 0, 0, 0,};
+    int[] tutorialRotations = new int[] {1, 1, 1, 1, 2, 1, 1, 1, 2, 0, 0, 2, 0, 0, 0, 1, 2, 0, 0, 2, 1, 3, 0, 0, 0,};
     void Awake() {
         if (instanceManager == null)
         {
@@ -93,7 +93,7 @@ public class GameManager : MonoBehaviour
                     getSprite(name, i, j, k, distance);
                     if (!ObscuredPrefs.GetBool("LoadTutorial"))
                     {
-                        lstIndex[i, j] = abc[index];
+                        lstIndex[i, j] = tutorialRotations[index];
                     }
                 }
                 else if (i == 0 && j != 0)
@@ -114,7 +114,7 @@ public class GameManager : MonoBehaviour
                     getSprite(name, i, j, k, distance);
                     if (!ObscuredPrefs.GetBool("LoadTutorial"))
                     {
-                        lstIndex[i, j] = abc[index];
+                        lstIndex[i, j] = tutorialRotations[index];
                     }
                 }
 
@@ -136,7 +136,7 @@ public class GameManager : MonoBehaviour
                     getSprite(name, i, j, k, distance);
                     if (!ObscuredPrefs.GetBool("LoadTutorial"))
                     {
-                        lstIndex[i, j] = abc[index];
+                        lstIndex[i, j] = tutorialRotations[index];
                     }
                 }
                 else
@@ -157,7 +157,7 @@ public class GameManager : MonoBehaviour
                     getSprite(name, i, j, k, distance);
                     if (!ObscuredPrefs.GetBool("LoadTutorial"))
                     {
-                        lstIndex[i, j] = abc[index];
+                        lstIndex[i, j] = tutorialRotations[index];
                     }
                 }
 				lstGameObject[i, j].GetComponent<ScriptsObject>().indexX = i;
@@ -209,8 +209,8 @@ public class GameManager : MonoBehaviour
                 if (path[0] == 1 && path2[2] == 1)
                 {
                     GameObject obj = lstGameObject[x - 1, y];
-                    if (!hangdoi.Contains(obj) && !obj.GetComponent<ScriptsObject>().hasLight)
-                        hangdoi.Enqueue(obj);
+                    if (!lightQueue.Contains(obj) && !obj.GetComponent<ScriptsObject>().hasLight)
+                        lightQueue.Enqueue(obj);
                     obj.tag = "yellow";
                 }
             }
@@ -220,8 +220,8 @@ public class GameManager : MonoBehaviour
                 if (path[2] == 1 && path2[0] == 1)
                 {
                     GameObject obj = lstGameObject[x + 1, y];
-                    if (!hangdoi.Contains(obj) && !obj.GetComponent<ScriptsObject>().hasLight)
-                        hangdoi.Enqueue(obj);
+                    if (!lightQueue.Contains(obj) && !obj.GetComponent<ScriptsObject>().hasLight)
+                        lightQueue.Enqueue(obj);
                     obj.tag = "yellow";
                 }
             }
@@ -231,8 +231,8 @@ public class GameManager : MonoBehaviour
                 if (path[3] == 1 && path2[1] == 1)
                 {
                     GameObject obj = lstGameObject[x, y - 1];
-                    if (!hangdoi.Contains(obj) && !obj.GetComponent<ScriptsObject>().hasLight)
-                        hangdoi.Enqueue(obj);
+                    if (!lightQueue.Contains(obj) && !obj.GetComponent<ScriptsObject>().hasLight)
+                        lightQueue.Enqueue(obj);
                     obj.tag = "yellow";
                 }
             }
@@ -242,8 +242,8 @@ public class GameManager : MonoBehaviour
                 if (path[1] == 1 && path2[3] == 1)
                 {
                     GameObject obj = lstGameObject[x, y + 1];
-                    if (!hangdoi.Contains(obj) && !obj.GetComponent<ScriptsObject>().hasLight)
-                        hangdoi.Enqueue(obj);
+                    if (!lightQueue.Contains(obj) && !obj.GetComponent<ScriptsObject>().hasLight)
+                        lightQueue.Enqueue(obj);
                     obj.tag = "yellow";
                 }
             }
@@ -363,17 +363,17 @@ public class GameManager : MonoBehaviour
             }
         }
     }
-    public void Abc()
+    public void SpreadLight()
     {
-        int n = hangdoi.Count;
+        int n = lightQueue.Count;
         while (n > 0)
         {
-            GameObject go = hangdoi.Dequeue() as GameObject;
+            GameObject go = lightQueue.Dequeue() as GameObject;
 			CheckLight(go.GetComponent<ScriptsObject>().indexX, go.GetComponent<ScriptsObject>().indexY);
             n--;
             check = true;
         }
-        if (hangdoi.Count <= 0 && check)
+        if (lightQueue.Count <= 0 && check)
         {
           SetColor();
         }
@@ -384,7 +384,7 @@ public class GameManager : MonoBehaviour
         {
             Application.LoadLevel("GameChooseLevel");
         }
-        Abc();
+        SpreadLight();
     }
 
     public IEnumerator CheckWin(float time)

@@ -178,7 +178,7 @@ public class ScriptsObject : MonoBehaviour {
 			// Colours are reset before power is traced again from gm.x, gm.y.
 			gm.ResetColor ();
 			gm.CheckLight (gm.x, gm.y);
-			gm.Abc ();
+			gm.SpreadLight ();
 			StartCoroutine (gm.CheckWin (0.5f));
 			gm.check = true;
 			ControllerSound.controllerSound.Click();
