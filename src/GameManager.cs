@@ -189,11 +189,11 @@ public class GameManager : MonoBehaviour
             x = i;
             y = j;
             lstGameObject[i, j].tag = "yellow";
-			lstGameObject[i, j].GetComponent<ScriptsObject>().getSpite(name, lstGameObject[i, j].transform.position, distance);
+			lstGameObject[i, j].GetComponent<ScriptsObject>().getSprite(name, lstGameObject[i, j].transform.position, distance);
         }
         else
         {
-			lstGameObject[i, j].GetComponent<ScriptsObject>().getSpite(name, lstGameObject[i, j].transform.position, distance);
+			lstGameObject[i, j].GetComponent<ScriptsObject>().getSprite(name, lstGameObject[i, j].transform.position, distance);
         }
     }
 

@@ -21,7 +21,7 @@ public class ScriptsObject : MonoBehaviour {
 	/// Reads a code such as "H1010": the first letter may add a house or power source, and the four
 	/// digits choose the tile's shape and rotation.
 	/// </summary>
-	public Sprite getSpite(string nameSprite,Vector3 position,float scale)
+	public Sprite getSprite(string nameSprite,Vector3 position,float scale)
 	{
 		var euler = new Vector3(0,0,0);
 		gm = FindObjectOfType<GameManager> ();
@@ -165,7 +165,7 @@ public class ScriptsObject : MonoBehaviour {
 	/// </summary>
 	public void OnMouseDown(){
 		ScriptsTutorial tutorial = FindObjectOfType<ScriptsTutorial>();
-		// gm is only set in getSpite, so tiles must be built through it before they are tapped.
+		// gm is only set in getSprite, so tiles must be built through it before they are tapped.
 		if (!gm.isWin) { 
 			if (index < 3) {
 				index++;
