@@ -40,12 +40,12 @@ public class GameManager : MonoBehaviour
         }
         ResizeSpriteObject(abcd, true, false);
         abcd.transform.localScale = new Vector3(abcd.transform.localScale.x, abcd.transform.localScale.x);
-        int category = ObscuredPrefs.GetInt("line");
-        int AbsCategory = ObscuredPrefs.GetInt("level");
+        int line = ObscuredPrefs.GetInt("line");
+        int level = ObscuredPrefs.GetInt("level");
         int numberLevel = ObscuredPrefs.GetInt("number");
         Debug.Log("number="+numberLevel);
         txtMest.text = numberLevel.ToString();
-        instanceManager.LoadData(AbsCategory, category);
+        instanceManager.LoadData(level, line);
         lstGameObject = instanceManager.CreateMatrixObject();
         CreateMap(instanceManager.lstMapModel[0].width, instanceManager.lstMapModel[0].height);
         PopupWin.SetActive(false);
@@ -393,7 +393,6 @@ public class GameManager : MonoBehaviour
         GameObject[] blueObj = GameObject.FindGameObjectsWithTag("blue");
         if (blueObj.Length <= 0)
         {
-            int category = ObscuredPrefs.GetInt("line");
             int movesRequired = ObscuredPrefs.GetInt("movesRequired");
             getStar(countMovesRequired, movesRequired);
             isWin = true;
@@ -424,9 +423,9 @@ public class GameManager : MonoBehaviour
 		yield return new WaitForSeconds (1f);
 		if (ObscuredPrefs.GetBool ("LoadTutorial")) {
 			PopupWin.SetActive (true);
-			ControllerAds controll = FindObjectOfType<ControllerAds> ();
-			controll.ShowFullAds ();
-			controll.CallFullAds ();
+			ControllerAds ads = FindObjectOfType<ControllerAds> ();
+			ads.ShowFullAds ();
+			ads.CallFullAds ();
 		}
 	}
     public void ResizeSpriteObject(GameObject obj, bool followWith, bool followHeight)
@@ -494,11 +493,11 @@ public class GameManager : MonoBehaviour
     {
         ResizeSpriteObject(abcd, true, false);
         abcd.transform.localScale = new Vector3(abcd.transform.localScale.x, abcd.transform.localScale.x);
-        int category = 1;
-        int AbsCategory = 1;
+        int line = 1;
+        int level = 1;
         int numberLevel = 1;
         txtMest.text = numberLevel.ToString();
-        instanceManager.LoadData(AbsCategory, category);
+        instanceManager.LoadData(level, line);
         lstGameObject = instanceManager.CreateMatrixObject();
         CreateMap(instanceManager.lstMapModel[0].width, instanceManager.lstMapModel[0].height);
         PopupWin.SetActive(false);

@@ -26,11 +26,11 @@ public class InstanceManager {
         }
         Debug.Log(textAsset.name);
         mapModel = new MapModel();
-        JSONNode abc = SimpleJSON.JSON.Parse(textAsset.text);
-        mapModel.movesRequired = abc["Level"][line]["movesRequired"].AsInt;
-        mapModel.gridData = abc["Level"][line]["gridData"].Value;
-        mapModel.width = abc["Level"][line]["width"].AsInt;
-        mapModel.height = abc["Level"][line]["height"].AsInt;
+        JSONNode root = SimpleJSON.JSON.Parse(textAsset.text);
+        mapModel.movesRequired = root["Level"][line]["movesRequired"].AsInt;
+        mapModel.gridData = root["Level"][line]["gridData"].Value;
+        mapModel.width = root["Level"][line]["width"].AsInt;
+        mapModel.height = root["Level"][line]["height"].AsInt;
         lstMapModel.Add(mapModel);
         GridData = getData(mapModel.gridData);
         ObscuredPrefs.SetInt("movesRequired", mapModel.movesRequired);
