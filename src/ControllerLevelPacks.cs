@@ -35,7 +35,7 @@ public class ControllerLevelPacks : MonoBehaviour {
 	void someFunction(string name , int number)
 	{
         GameObject popupLoading = Resources.Load("Prefabs/PopupLoading", typeof(GameObject)) as GameObject;
-        popupLoading = (GameObject)Instantiate(popupLoading);
+        popupLoading = Instantiate(popupLoading);
 
         StartCoroutine (ShowPopupLoading(name , number));
         ControllerSound.controllerSound.Click();
@@ -76,7 +76,7 @@ public class ControllerLevelPacks : MonoBehaviour {
             {
                 GameObject obj = lstButtonLevel[i, j];
 
-                obj = Instantiate(btnLevel, new Vector3(0,  0  ), Quaternion.identity) as GameObject;
+                obj = Instantiate(btnLevel, new Vector3(0,  0  ), Quaternion.identity);
                 obj.transform.parent = GridLevel.transform;
                 obj.transform.localScale = new Vector3(1.2f, 1.2f);
                 Text txtLevel = obj.GetComponentInChildren<Text>();

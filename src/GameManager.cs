@@ -79,10 +79,10 @@ public class GameManager : MonoBehaviour
                 if (i == 0 && j == 0)
                 {
 					GameObject objBorder = Resources.Load ("Prefabs/Boder1", typeof(GameObject)) as GameObject;
-					objBorder = Instantiate (objBorder, LeftPoint.position, Quaternion.identity) as GameObject;
+					objBorder = Instantiate (objBorder, LeftPoint.position, Quaternion.identity);
 					objBorder.transform.localScale = new Vector3 (distance, distance, distance);
                     lstGameObject[i, j] = Resources.Load("Prefabs/Home1", typeof(GameObject)) as GameObject;
-					lstGameObject [i, j] = Instantiate (lstGameObject [i, j], new Vector3 (LeftPoint.position.x, LeftPoint.position.y, -2), Quaternion.identity) as GameObject;
+					lstGameObject [i, j] = Instantiate (lstGameObject [i, j], new Vector3 (LeftPoint.position.x, LeftPoint.position.y, -2), Quaternion.identity);
                     lstGameObject[i, j].transform.localScale = new Vector3(distance, distance, distance);
 					lstGameObject [i, j].transform.parent = objBorder.transform;
                     lstGameObject[i, j].tag = "blue";
@@ -100,10 +100,10 @@ public class GameManager : MonoBehaviour
                 {
 					Vector3 objPosition = new Vector3 (lstGameObject [i, j-1].transform.position.x + distance, LeftPoint.position.y);
 					GameObject objBorder = Resources.Load ("Prefabs/Boder1", typeof(GameObject)) as GameObject;
-					objBorder = Instantiate (objBorder, objPosition, Quaternion.identity) as GameObject;
+					objBorder = Instantiate (objBorder, objPosition, Quaternion.identity);
 					objBorder.transform.localScale = new Vector3 (distance, distance, distance);
                     lstGameObject[i, j] = Resources.Load("Prefabs/Home1", typeof(GameObject)) as GameObject;
-					lstGameObject [i, j] = Instantiate (lstGameObject [i, j], new Vector3 (objBorder.transform.position.x, objBorder.transform.position.y, -2), Quaternion.identity) as GameObject;
+					lstGameObject [i, j] = Instantiate (lstGameObject [i, j], new Vector3 (objBorder.transform.position.x, objBorder.transform.position.y, -2), Quaternion.identity);
                     lstGameObject[i, j].transform.localScale = new Vector3(distance, distance, distance);
 					lstGameObject [i, j].transform.parent = objBorder.transform;
                     lstGameObject[i, j].tag = "blue";
@@ -122,10 +122,10 @@ public class GameManager : MonoBehaviour
                 {
 					Vector3 objPosition = new Vector3 (LeftPoint.position.x, lstGameObject[i-1, j].transform.position.y - distance);
 					GameObject objBorder = Resources.Load ("Prefabs/Boder1", typeof(GameObject)) as GameObject;
-					objBorder = Instantiate (objBorder, objPosition, Quaternion.identity) as GameObject;
+					objBorder = Instantiate (objBorder, objPosition, Quaternion.identity);
 					objBorder.transform.localScale = new Vector3 (distance, distance, distance);
                     lstGameObject[i, j] = Resources.Load("Prefabs/Home1", typeof(GameObject)) as GameObject;
-					lstGameObject [i, j] = Instantiate (lstGameObject [i, j], new Vector3 (objBorder.transform.position.x, objBorder.transform.position.y, -2), Quaternion.identity) as GameObject;
+					lstGameObject [i, j] = Instantiate (lstGameObject [i, j], new Vector3 (objBorder.transform.position.x, objBorder.transform.position.y, -2), Quaternion.identity);
                     lstGameObject[i, j].transform.localScale = new Vector3(distance, distance, distance);
 					lstGameObject [i, j].transform.parent = objBorder.transform;
 					lstGameObject[i, j].tag = "blue";
@@ -143,10 +143,10 @@ public class GameManager : MonoBehaviour
                 {
 					Vector3 objPosition = new Vector3 (lstGameObject [i, j-1].transform.position.x + distance, lstGameObject[i-1, j].transform.position.y - distance);
 					GameObject objBorder = Resources.Load ("Prefabs/Boder1", typeof(GameObject)) as GameObject;
-					objBorder = Instantiate (objBorder, objPosition, Quaternion.identity) as GameObject;
+					objBorder = Instantiate (objBorder, objPosition, Quaternion.identity);
 					objBorder.transform.localScale = new Vector3 (distance, distance, distance);
                     lstGameObject[i, j] = Resources.Load("Prefabs/Home1", typeof(GameObject)) as GameObject;
-					lstGameObject [i, j] = Instantiate (lstGameObject [i, j], new Vector3 (objBorder.transform.position.x, objBorder.transform.position.y, -2), Quaternion.identity) as GameObject;
+					lstGameObject [i, j] = Instantiate (lstGameObject [i, j], new Vector3 (objBorder.transform.position.x, objBorder.transform.position.y, -2), Quaternion.identity);
                     lstGameObject[i, j].transform.localScale = new Vector3(distance, distance, distance);
 					lstGameObject [i, j].transform.parent = objBorder.transform;
 					lstGameObject[i, j].tag = "blue";
@@ -168,7 +168,7 @@ public class GameManager : MonoBehaviour
         {
             GameObject hand = Resources.Load("Prefabs/hand", typeof(GameObject)) as GameObject;
             Vector3 pos = new Vector3(lstGameObject[0, 0].transform.position.x, lstGameObject[0, 0].transform.position.y, -5);
-            hand = Instantiate(hand, pos, Quaternion.identity) as GameObject;
+            hand = Instantiate(hand, pos, Quaternion.identity);
             for (int i = 0; i < row; i++)
             {
                 for (int j = 0; j < col; j++)

@@ -29,9 +29,9 @@ public class ScriptsObject : MonoBehaviour {
 		string _type = nameSprite.Substring (0, 1);
 		if (_type == "H") {
 			GameObject _obj = Resources.Load("Prefabs/Home1", typeof(GameObject)) as GameObject;
-			GameObject _objHome =	Instantiate (_obj,new Vector3(position.x,position.y,-2),Quaternion.identity) as GameObject;
+			GameObject _objHome =	Instantiate (_obj,new Vector3(position.x,position.y,-2),Quaternion.identity);
 			GameObject _obj1 = Resources.Load("Prefabs/Home1", typeof(GameObject)) as GameObject;
-			GameObject _objColor =	Instantiate (_obj1,new Vector3(position.x,position.y,-3),Quaternion.identity) as GameObject;
+			GameObject _objColor =	Instantiate (_obj1,new Vector3(position.x,position.y,-3),Quaternion.identity);
 			
 			// The int Range excludes the top bound, so the last house sprite is never picked.
 			int _ran = UnityEngine.Random.Range(0, gm.lstSpriteHomeGround.Length -1);
@@ -52,17 +52,17 @@ public class ScriptsObject : MonoBehaviour {
 			_objColor.GetComponent<Rigidbody2D>().gravityScale=0;
 		} else if (_type == "P") {
 			GameObject _obj = Resources.Load("Prefabs/Home1", typeof(GameObject)) as GameObject;
-			GameObject _obj1 =	Instantiate (_obj,new Vector3(position.x,position.y,-2),Quaternion.identity) as GameObject;
+			GameObject _obj1 =	Instantiate (_obj,new Vector3(position.x,position.y,-2),Quaternion.identity);
 
 			GameObject _home = Resources.Load("Prefabs/Home1", typeof(GameObject)) as GameObject;
-			GameObject _objColor =	Instantiate (_home,new Vector3(position.x,position.y,-3),Quaternion.identity) as GameObject;
+			GameObject _objColor =	Instantiate (_home,new Vector3(position.x,position.y,-3),Quaternion.identity);
 
 			if (_objColor.GetComponent<Animator>() != null) {
 				_objColor.GetComponent<Animator>().enabled = true;
 			}
 
 			GameObject _objPower = Resources.Load("Prefabs/EffecrPower", typeof(GameObject)) as GameObject;
-			_objPower = Instantiate (_objPower,new Vector3(position.x,position.y,-4),Quaternion.identity) as GameObject;
+			_objPower = Instantiate (_objPower,new Vector3(position.x,position.y,-4),Quaternion.identity);
 
 			// A power source always uses house sprite 4, so these arrays need at least five
 			// entries.
