@@ -58,11 +58,9 @@ public class ControllerLevelPacks : MonoBehaviour {
     {
         int count = 0;
 
-        var templateLevels = "levelPack";
         int choosePack = ObscuredPrefs.GetInt("choosePack");
-        string v_file = ObscuredPrefs.GetString(templateLevels + choosePack.ToString());
-        var rootNode = JSON.Parse(v_file);
-        int count1 = rootNode["LevelComplete"].Count;
+        string levelPack = ObscuredPrefs.GetString("levelPack" + choosePack.ToString());
+        var rootNode = JSON.Parse(levelPack);
        
 
 
@@ -74,9 +72,7 @@ public class ControllerLevelPacks : MonoBehaviour {
         {
             for (int j = 0; j < lstButtonLevel.GetLength(1); j++)
             {
-                GameObject obj = lstButtonLevel[i, j];
-
-                obj = Instantiate(btnLevel, new Vector3(0,  0  ), Quaternion.identity);
+                GameObject obj = Instantiate(btnLevel, new Vector3(0,  0  ), Quaternion.identity);
                 obj.transform.parent = GridLevel.transform;
                 obj.transform.localScale = new Vector3(1.2f, 1.2f);
                 Text txtLevel = obj.GetComponentInChildren<Text>();

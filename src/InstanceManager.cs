@@ -37,12 +37,10 @@ public class InstanceManager {
     }
     public string[] getData(string data)
     {
-        string[] arrayData = data.Split('-');
-        return arrayData;
+        return data.Split('-');
     }
     public GameObject[,] CreateMatrixObject()
     {
-        GameObject[,] arrayGameOject = new GameObject[lstMapModel[0].width, lstMapModel[0].height];
-        return arrayGameOject;
+        return new GameObject[lstMapModel[0].width, lstMapModel[0].height];
     }
 }

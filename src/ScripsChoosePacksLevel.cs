@@ -153,11 +153,7 @@ public class ScripsChoosePacksLevel : MonoBehaviour {
 				levelPack = levelPack + "{Number:"+itm.Number+",Level:"+itm.Level+",LevelType:"+itm.TypeLevel+"}\n";
 			}
 			
-			string levelPack1="{ \"LevelComplete\" : [";
-			string levelPack2="]}";
-			
-			string levelPack3 = levelPack1 + levelPack + levelPack2 ;
-			ObscuredPrefs.SetString("levelPack"+_levelPack.ToString(),levelPack3);
+			ObscuredPrefs.SetString("levelPack"+_levelPack.ToString(),"{ \"LevelComplete\" : [" + levelPack + "]}");
 			
 			Application.LoadLevel("GameChooseLevel");
 		}else{
