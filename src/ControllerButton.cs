@@ -43,17 +43,17 @@ public class ControllerButton : MonoBehaviour
     public void bntBackLevel()
     {
         ControllerSound.controllerSound.Click();
-        string v_file1 = ObscuredPrefs.GetString("levelPack" + ObscuredPrefs.GetInt("choosePack").ToString());
-            var rootNode1 = SimpleJSON.JSONNode.Parse(v_file1);
+        string levelPack = ObscuredPrefs.GetString("levelPack" + ObscuredPrefs.GetInt("choosePack").ToString());
+            var rootNode = SimpleJSON.JSONNode.Parse(levelPack);
             int i = ObscuredPrefs.GetInt("number");
             // Treats number as one-based: entry i-1 is the current level and i-2 the previous one.
             // At 1 there is no previous level and nothing happens.
             if (i > 1)
             {
-                int line = rootNode1["LevelComplete"][i-2]["Level"].AsInt;
+                int line = rootNode["LevelComplete"][i-2]["Level"].AsInt;
                 ObscuredPrefs.SetInt("line", line);
 
-                int number = rootNode1["LevelComplete"][i-2]["Number"].AsInt;
+                int number = rootNode["LevelComplete"][i-2]["Number"].AsInt;
                 ObscuredPrefs.SetInt("number", number);
 
                 Application.LoadLevel(Application.loadedLevelName);
@@ -64,18 +64,18 @@ public class ControllerButton : MonoBehaviour
     public void btnNextLevel()
     {
         ControllerSound.controllerSound.Click();
-        string v_file1 = ObscuredPrefs.GetString("levelPack" + ObscuredPrefs.GetInt("choosePack").ToString());
-            var rootNode1 = SimpleJSON.JSONNode.Parse(v_file1);
+        string levelPack = ObscuredPrefs.GetString("levelPack" + ObscuredPrefs.GetInt("choosePack").ToString());
+            var rootNode = SimpleJSON.JSONNode.Parse(levelPack);
             int i = ObscuredPrefs.GetInt("number");
             Debug.Log("b="+i);
             // Entry i is the one after the current level. Moves only below 200 and when that
             // entry's LevelType is not 0.
-            if (i<200 && rootNode1["LevelComplete"][i]["LevelType"].AsInt !=0)
+            if (i<200 && rootNode["LevelComplete"][i]["LevelType"].AsInt !=0)
             {
-                int line = rootNode1["LevelComplete"][i]["Level"].AsInt;
+                int line = rootNode["LevelComplete"][i]["Level"].AsInt;
                 ObscuredPrefs.SetInt("line", line);
 
-                int number = rootNode1["LevelComplete"][i]["Number"].AsInt;
+                int number = rootNode["LevelComplete"][i]["Number"].AsInt;
                 ObscuredPrefs.SetInt("number", number);
 
                 Application.LoadLevel(Application.loadedLevelName);

@@ -32,7 +32,7 @@ public class ControllerLevelPacks : MonoBehaviour {
 	/// <summary>
 	/// Spawns the loading popup, then switches scenes one second later.
 	/// </summary>
-	void someFunction(string name , int number)
+	void OpenLevel(string name , int number)
 	{
         GameObject popupLoading = Resources.Load("Prefabs/PopupLoading", typeof(GameObject)) as GameObject;
         popupLoading = Instantiate(popupLoading);
@@ -88,13 +88,13 @@ public class ControllerLevelPacks : MonoBehaviour {
 				// one.
 				int Number = rootNode["LevelComplete"][count-1]["Number"].AsInt;
                 btn.onClick.AddListener(() => {
-                    someFunction(btn.name, Number);
+                    OpenLevel(btn.name, Number);
                 });
 
 
                 int level = rootNode["LevelComplete"][count - 1]["LevelType"].AsInt;
                 // Includes the button's own Image first, so index 1 is the first Image below it.
-                Image[] lock1 = btn.GetComponentsInChildren<Image>();
+                Image[] images = btn.GetComponentsInChildren<Image>();
                 // LevelType 0 keeps the template's lock image, 1 swaps in spriteLock[1], and 2
                 // hides it. Other values leave the button unchanged.
                 switch (level)
@@ -108,14 +108,14 @@ public class ControllerLevelPacks : MonoBehaviour {
                     case 1:
                         btn.GetComponent<Button>().enabled = true;
                         btn.GetComponent<Image>().sprite = lstSprite[1];
-                        lock1[1].GetComponent<Image>().sprite = spriteLock[1];
+                        images[1].GetComponent<Image>().sprite = spriteLock[1];
 
                         break;
 
                     case 2:
                         btn.GetComponent<Button>().enabled = true;
                         btn.GetComponent<Image>().sprite = lstSprite[2];
-                        lock1[1].GetComponent<Image>().enabled = false;
+                        images[1].GetComponent<Image>().enabled = false;
 
                         break;
 

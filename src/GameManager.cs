@@ -428,7 +428,7 @@ public class GameManager : MonoBehaviour
 			ads.CallFullAds ();
 		}
 	}
-    public void ResizeSpriteObject(GameObject obj, bool followWith, bool followHeight)
+    public void ResizeSpriteObject(GameObject obj, bool followWidth, bool followHeight)
     {
         SpriteRenderer sr = obj.GetComponent<SpriteRenderer>();
         if (sr == null)
@@ -438,7 +438,7 @@ public class GameManager : MonoBehaviour
         float height = sr.sprite.bounds.size.y;
         float worldScreenHeight = Camera.main.orthographicSize * 2;
         float worldScreenWidth = worldScreenHeight / Screen.height * Screen.width;
-        if (followWith && followHeight)
+        if (followWidth && followHeight)
         {
             Vector3 tempScale = obj.transform.localScale;
             tempScale.x = worldScreenWidth / width;
@@ -449,7 +449,7 @@ public class GameManager : MonoBehaviour
         }
         else
         {
-            if (followHeight && !followWith)
+            if (followHeight && !followWidth)
             {
                 Vector3 temp = obj.transform.localScale;
                 temp.y = worldScreenHeight / height;
@@ -457,7 +457,7 @@ public class GameManager : MonoBehaviour
             }
             else
             {
-                if (followWith && !followHeight)
+                if (followWidth && !followHeight)
                 {
                     Vector3 temp = obj.transform.localScale;
                     temp.x = worldScreenWidth / width;

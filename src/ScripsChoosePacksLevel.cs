@@ -107,8 +107,8 @@ public class ScripsChoosePacksLevel : MonoBehaviour {
 	}
 
 	void ShowPopupLoading() {
-		GameObject _objManager = Resources.Load ("Prefabs/PopupLoading", typeof(GameObject)) as GameObject;
-		_objManager = Instantiate (_objManager);
+		GameObject popupLoading = Resources.Load ("Prefabs/PopupLoading", typeof(GameObject)) as GameObject;
+		popupLoading = Instantiate (popupLoading);
 	}
 
 	/// <summary>

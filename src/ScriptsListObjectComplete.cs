@@ -5,14 +5,14 @@ using UnityEngine;
 /// </summary>
 public class ScriptsListObjectComplete {
 
-	GameObject gameObject;
+	GameObject _gameObject;
 	int _x;
 	int _y;
 	
-	public GameObject gameObjet
+	public GameObject gameObject
 	{
-		get{ return gameObject; }
-		set{ gameObject = value;}
+		get{ return _gameObject; }
+		set{ _gameObject = value;}
 	}
 
 	public int x

@@ -36,14 +36,14 @@ public class ScriptsTutorial : MonoBehaviour {
 	/// When the tapped tile reaches its target rotation, it is locked and the next tile in the 5x5
 	/// order is enabled.
 	/// </summary>
-	public void CheckIndexObject(GameObject gameObject){
+	public void CheckIndexObject(GameObject tile){
 		
 		GameManager gm = FindObjectOfType<GameManager>();
-		int x = gameObject.GetComponent<ScriptsObject>().indexX;
-		int y = gameObject.GetComponent<ScriptsObject>().indexY;
-		if(gameObject.GetComponent<ScriptsObject>().index == gm.lstIndex[x,y])
+		int x = tile.GetComponent<ScriptsObject>().indexX;
+		int y = tile.GetComponent<ScriptsObject>().indexY;
+		if(tile.GetComponent<ScriptsObject>().index == gm.lstIndex[x,y])
 		{
-			gameObject.GetComponent<BoxCollider2D>().enabled = false;
+			tile.GetComponent<BoxCollider2D>().enabled = false;
 			// Steps along y from 0 to 4, then moves to the next x starting at y = 0; after (4,4)
 			// no tile is enabled.
 			if(y < 4){
