@@ -106,16 +106,16 @@ public class ControllerLevelPacks : MonoBehaviour {
                         break;
 
                     case 1:
-                        btn.GetComponent<Button>().enabled = true;
+                        btn.enabled = true;
                         btn.GetComponent<Image>().sprite = lstSprite[1];
-                        images[1].GetComponent<Image>().sprite = spriteLock[1];
+                        images[1].sprite = spriteLock[1];
 
                         break;
 
                     case 2:
-                        btn.GetComponent<Button>().enabled = true;
+                        btn.enabled = true;
                         btn.GetComponent<Image>().sprite = lstSprite[2];
-                        images[1].GetComponent<Image>().enabled = false;
+                        images[1].enabled = false;
 
                         break;
 

@@ -486,7 +486,7 @@ public class GameManager : MonoBehaviour
         }
         for (int i = 0; i < star; i++)
         {
-            lstStar[i].GetComponent<Image>().sprite = starSprite;
+            lstStar[i].sprite = starSprite;
         }
     }
     private void LoadTutorial()

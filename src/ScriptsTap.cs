@@ -19,6 +19,6 @@ public class ScriptsTap : MonoBehaviour {
 	void OnMouseDown(){
 		Transform[] _tr = gameObject.GetComponentsInChildren<Transform> ();
 			// Index 0 is this object's own transform, so 1 is the first child.
-			_tr[1].transform.eulerAngles += new Vector3 (0f, 0f, -90f);
+			_tr[1].eulerAngles += new Vector3 (0f, 0f, -90f);
 	}
 }
