@@ -30,8 +30,7 @@ public class ScriptsObject : MonoBehaviour {
 		if (_type == "H") {
 			GameObject _obj = Resources.Load("Prefabs/Home1", typeof(GameObject)) as GameObject;
 			GameObject _objHome =	Instantiate (_obj,new Vector3(position.x,position.y,-2),Quaternion.identity);
-			GameObject _obj1 = Resources.Load("Prefabs/Home1", typeof(GameObject)) as GameObject;
-			GameObject _objColor =	Instantiate (_obj1,new Vector3(position.x,position.y,-3),Quaternion.identity);
+			GameObject _objColor =	Instantiate (_obj,new Vector3(position.x,position.y,-3),Quaternion.identity);
 			
 			// The int Range excludes the top bound, so the last house sprite is never picked.
 			int _ran = UnityEngine.Random.Range(0, gm.lstSpriteHomeGround.Length -1);
@@ -52,10 +51,9 @@ public class ScriptsObject : MonoBehaviour {
 			_objColor.GetComponent<Rigidbody2D>().gravityScale=0;
 		} else if (_type == "P") {
 			GameObject _obj = Resources.Load("Prefabs/Home1", typeof(GameObject)) as GameObject;
-			GameObject _obj1 =	Instantiate (_obj,new Vector3(position.x,position.y,-2),Quaternion.identity);
+			GameObject _objHome =	Instantiate (_obj,new Vector3(position.x,position.y,-2),Quaternion.identity);
 
-			GameObject _home = Resources.Load("Prefabs/Home1", typeof(GameObject)) as GameObject;
-			GameObject _objColor =	Instantiate (_home,new Vector3(position.x,position.y,-3),Quaternion.identity);
+			GameObject _objColor =	Instantiate (_obj,new Vector3(position.x,position.y,-3),Quaternion.identity);
 
 			if (_objColor.GetComponent<Animator>() != null) {
 				_objColor.GetComponent<Animator>().enabled = true;
@@ -66,10 +64,10 @@ public class ScriptsObject : MonoBehaviour {
 
 			// A power source always uses house sprite 4, so these arrays need at least five
 			// entries.
-			_obj1.GetComponent<SpriteRenderer> ().sprite = gm.lstSpriteHomeGround [4];
+			_objHome.GetComponent<SpriteRenderer> ().sprite = gm.lstSpriteHomeGround [4];
 			
 			_objColor.GetComponent<SpriteRenderer> ().sprite = gm.lstSpriteHomeBlue[4];
-			_obj1.transform.localScale = new Vector3(scale,scale);
+			_objHome.transform.localScale = new Vector3(scale,scale);
 			_objColor.transform.localScale = new Vector3(scale,scale);
 			_objPower.transform.localScale = new Vector3(scale,scale);
 		}
